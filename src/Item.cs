@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Item
+{
+    public int id;
+    public Sprite sprite;
+}
