@@ -210,12 +210,18 @@ public class AdmodSDKManager : MonoBehaviour {
 	/// 展示一个普通广告
 	/// </summary>
 	public void ShowBannerAd() {
+		isNeedShowBanner = TGSDK.CouldShowAd (bannerSceneStr);
+		if (isNeedShowBanner) {
+			TGSDK.ShowAd (bannerSceneStr);
+		}
 	}
 
 	/// <summary>
 	/// 隐藏普通广告
 	/// </summary>
 	public void HideBannerAd() {
+		isNeedShowBanner = false;
+		TGSDK.CloseBanner (bannerSceneStr);
 	}
 
 	/// <summary>
