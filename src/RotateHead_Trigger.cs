@@ -84,7 +84,7 @@ public class RotateHead_Trigger : MonoBehaviour, IPointerDownHandler, IPointerUp
 
             if (lastPos == Vector2.zero)
             {
-                lastPos -= thisPos;
+                lastPos = workpos - thisPos;
                 return;
             }
 
