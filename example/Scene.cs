@@ -48,7 +48,7 @@ public static class Scene
         game.AddComponent<GameManager>().levelCount = 20;
         game.AddComponent<HintPanelCtrl>();
         game.AddComponent<AdmodSDKManager>();
-        game.AddComponent<TalkingDataPelberen>();
+        game.AddComponent<TalkingDataHelper>();
         game.AddComponent<BoomSDKMg>();
         game.AddComponent<GameTools>();
         game.AddComponent<ShareOrEvaluate>();

@@ -123,7 +123,7 @@ public class AdmodSDKManager : MonoBehaviour {
 			}
 
 			if(scene == awardSceneStr){
-				TalkingDataPelberen.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 2, "广告播放失败");
+				TalkingDataHelper.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 2, "广告播放失败");
 			}
 		};
 		
@@ -159,10 +159,10 @@ public class AdmodSDKManager : MonoBehaviour {
 		Debug.Log("TGSDK Mine —jieshoujaingli  : " + isfinisheward);
 
 		if(isfinisheward){
-			TalkingDataPelberen.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 1, string.Empty);
+			TalkingDataHelper.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 1, string.Empty);
 			HintPanelCtrl.instance.UpdateNowClickHint();
 		}else{
-			TalkingDataPelberen.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 2, "手动关闭广告");
+			TalkingDataHelper.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 2, "手动关闭广告");
 
 		}
 		isfinisheward = false;
@@ -228,14 +228,14 @@ public class AdmodSDKManager : MonoBehaviour {
 	/// 展示一个广告视频，用于获取奖励
 	/// </summary>
 	public void ShowRewardAd() {
-		TalkingDataPelberen.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 0, string.Empty);
+		TalkingDataHelper.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 0, string.Empty);
 
 		if (TGSDK.CouldShowAd (awardSceneStr)) {
 			IsPlayingAd = true;
 			TGSDK.ShowAd (awardSceneStr);			
 		} else {
 			IsPlayingAd = false;
-			TalkingDataPelberen.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 2, "广告未加载完成");
+			TalkingDataHelper.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 2, "广告未加载完成");
 			Debug.Log("TGSDK - Scene " + awardSceneStr + " could not to show");
 		}
 	}

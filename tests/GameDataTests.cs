@@ -87,7 +87,7 @@ public class GameDataTests : SceneTest
         Scene.Wait(0.1f);
         Assert.Equal(new[] { "OnStart YOUR_TALKINGDATA_APP_ID tap", "SetAccount " + TalkingDataGA.GetDeviceId(), "SetAccountType ANONYMOUS" }, TalkingDataGA.events);
         TalkingDataGA.events.Clear();
-        TalkingDataPelberen data = TalkingDataPelberen.instance;
+        TalkingDataHelper data = TalkingDataHelper.instance;
         data.RecordLevelData(9, 0);
         data.RecordLevelData(10, 1);
         data.RecordLevelData(3, 2, "timeout");

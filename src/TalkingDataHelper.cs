@@ -3,9 +3,9 @@ using UnityEngine;
 /// <summary>
 /// 数据统计
 /// </summary>
-public class TalkingDataPelberen : MonoBehaviour
+public class TalkingDataHelper : MonoBehaviour
 {
-    public static TalkingDataPelberen instance;
+    public static TalkingDataHelper instance;
     private TDGAAccount account;
 
     void Awake()
