@@ -16,7 +16,7 @@ public class AdmodSDKManager : MonoBehaviour {
 	[HideInInspector]
 	public bool IsPlayingAd;
 	[HideInInspector]
-	public bool isfinisheward;
+	public bool isFinishReward;
 
 
 	private string awardSceneStr = string.Empty;
@@ -136,9 +136,9 @@ public class AdmodSDKManager : MonoBehaviour {
 				UpdateFullAdState();
 			}
 			if(award){ 
-				isfinisheward = true;
+				isFinishReward = true;
 			}else{
-				isfinisheward = false;
+				isFinishReward = false;
 			}
 			if(scene == awardSceneStr){
 				CanToGetReward();
@@ -151,21 +151,21 @@ public class AdmodSDKManager : MonoBehaviour {
 		TGSDK.PreloadAd();
 	}
 	public void CanToGetReward(){
-		StartCoroutine (waidttoo ());
+		StartCoroutine (WaitToGetReward ());
 
 	}
-	IEnumerator waidttoo(){
+	IEnumerator WaitToGetReward(){
 		yield return new WaitForEndOfFrame ();
-		Debug.Log("TGSDK Mine —jieshoujaingli  : " + isfinisheward);
+		Debug.Log("TGSDK Mine —jieshoujaingli  : " + isFinishReward);
 
-		if(isfinisheward){
+		if(isFinishReward){
 			TalkingDataHelper.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 1, string.Empty);
 			HintPanelCtrl.instance.UpdateNowClickHint();
 		}else{
 			TalkingDataHelper.instance.RecordHintData(GameManager.instance.nowLevel, HintPanelCtrl.instance.nowClickLevel, 2, "手动关闭广告");
 
 		}
-		isfinisheward = false;
+		isFinishReward = false;
 	}
 
 	/// <summary>
