@@ -40,7 +40,7 @@ public class MsgUI : MonoBehaviour
         isInit = true;
     }
 
-    public void ShowMassage(string msg)
+    public void ShowMessage(string msg)
     {
         if (closeIE != null)
         {

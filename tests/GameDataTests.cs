@@ -49,10 +49,10 @@ public class GameDataTests : SceneTest
     {
         Scene.Wait(0.1f);
         GameObject bg = Host.Find("msgBgm");
-        MsgUI.instance.ShowMassage("hello");
+        MsgUI.instance.ShowMessage("hello");
         Assert.True(bg.activeSelf);
         Scene.Wait(1.5f);
-        MsgUI.instance.ShowMassage("again");
+        MsgUI.instance.ShowMessage("again");
         Assert.Equal("again", Host.Find("Msg").GetComponent<Text>().text);
         Scene.Wait(1.5f);
         Assert.True(bg.activeSelf);
