@@ -10,14 +10,14 @@ public class DragItem : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
     private Canvas canv;
     private GameObject dragObj;
 
-    private RectTransform dragObjRect;
+    private RectTransform canvasRect;
     private Vector3 homePos;
 
 
     void Start()
     {
-        canv = (UIInfoConfig.instance.canvas);
-        dragObjRect = canv.transform as RectTransform;
+        canv = UIInfoConfig.instance.canvas;
+        canvasRect = canv.transform as RectTransform;
     }
 
     public void OnBeginDrag(PointerEventData eventData)
@@ -44,7 +44,7 @@ public class DragItem : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
             RectTransform dragRect = dragObj.GetComponent<RectTransform>();
 
             dragRect.position = homePos;
-            dragRect.rotation = dragObjRect.rotation;
+            dragRect.rotation = canvasRect.rotation;
 
             dragObj.GetComponent<Image>().raycastTarget = true;
         }
@@ -57,11 +57,11 @@ public class DragItem : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
             RectTransform dragRect = dragObj.GetComponent<RectTransform>();
 
             Vector3 worldPoint;
-            var result = RectTransformUtility.ScreenPointToWorldPointInRectangle(dragObjRect, eventData.position, eventData.pressEventCamera, out worldPoint);
+            var result = RectTransformUtility.ScreenPointToWorldPointInRectangle(canvasRect, eventData.position, eventData.pressEventCamera, out worldPoint);
             if (result)
             {
                 dragRect.position = worldPoint;
-                dragRect.rotation = dragObjRect.rotation;
+                dragRect.rotation = canvasRect.rotation;
             }
         }
     }

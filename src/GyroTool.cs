@@ -23,7 +23,7 @@ public class GyroTool : MonoBehaviour
 	public GyroDelegate onGyroTrigger;
 
 
-    DeviceOrientation nowQr;
+    DeviceOrientation nowOrientation;
 	float timer;//记录放置时间
 	int triggerNum;//用来控制一次只监听一条指令
 
@@ -53,9 +53,9 @@ public class GyroTool : MonoBehaviour
     {
         //手机朝向
         timer += Time.deltaTime;
-        if (Input.deviceOrientation != nowQr)
+        if (Input.deviceOrientation != nowOrientation)
         {
-			nowQr = Input.deviceOrientation;           
+			nowOrientation = Input.deviceOrientation;           
 			timer = 0;
 			triggerNum = 1;
         }

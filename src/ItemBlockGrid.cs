@@ -81,23 +81,23 @@ public class ItemBlockGrid : MonoBehaviour
 
     public void RemoveOneItem(int id)
     {
-        Transform targecChild = null;
+        Transform targetChild = null;
         int index = 0;
         for (int i = 0; i < packetSize; i++)
         {
             if (itemList[i].id == id)
             {
-                targecChild = blockList[i];
+                targetChild = blockList[i];
                 index = i;
                 break;
             }
         }
-        if (targecChild == null)
+        if (targetChild == null)
         {
             Debug.LogError("删除列表中物体失败 传入错误ID" );
             return;
         }
-        GameTools.CleanChildren(targecChild);
+        GameTools.CleanChildren(targetChild);
         itemList[index].id = -1;
     }
 
