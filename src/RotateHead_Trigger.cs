@@ -17,7 +17,7 @@ public class RotateHead_Trigger : MonoBehaviour, IPointerDownHandler, IPointerUp
     private bool longPressTriggered;
     private float timePressStarted;
     private bool triggerOne;
-    private float angleSun;
+    private float angleSum;
     private Vector2 lastPos = Vector2.zero;
 
     RectTransform canvas;
@@ -26,7 +26,7 @@ public class RotateHead_Trigger : MonoBehaviour, IPointerDownHandler, IPointerUp
 
     void Start()
     {
-        canvas = (UIInfoConfig.instance.canvas.transform) as RectTransform;
+        canvas = UIInfoConfig.instance.canvas.transform as RectTransform;
         rectThis = GetComponent<RectTransform>();
         thisPos = new Vector2(rectThis.localPosition.x, rectThis.localPosition.y);
     }
@@ -39,7 +39,7 @@ public class RotateHead_Trigger : MonoBehaviour, IPointerDownHandler, IPointerUp
             {
                 longPressTriggered = true;
                 triggerOne = false;
-                angleSun = 0f;
+                angleSum = 0f;
                 lastPos = Vector2.zero;
             }
         }
@@ -71,7 +71,7 @@ public class RotateHead_Trigger : MonoBehaviour, IPointerDownHandler, IPointerUp
         }
 
         Vector2 mousepos = eventData.position;
-        Vector2 workpos = new Vector2();
+        Vector2 workpos;
         bool result = RectTransformUtility.ScreenPointToLocalPointInRectangle(canvas, mousepos, eventData.pressEventCamera, out workpos);
         if (result)
         {
@@ -95,13 +95,13 @@ public class RotateHead_Trigger : MonoBehaviour, IPointerDownHandler, IPointerUp
             lastPos = workdir;
 
             rectThis.Rotate(Vector3.back, angle);
-            angleSun += angle;
-            if (angleSun > (360f * (float)(cycleNum)) || angleSun < -(360f * (float)(cycleNum)))
+            angleSum += angle;
+            if (angleSum > (360f * cycleNum) || angleSum < -(360f * cycleNum))
             {
                 if (!triggerOne)
                 {
                     triggerOne = true;
-                    angleSun = 0;
+                    angleSum = 0;
                     Debug.Log("触发拖拽圈数" + cycleNum);
                     if (onCircleEnd != null)
                     {
